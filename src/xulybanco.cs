@@ -74,8 +74,8 @@ namespace Caro
             player = new List<Player>();
             try
             {
-                string xImagePath = Application.StartupPath + "\\Resources\\X.png";
-                string oImagePath = Application.StartupPath + "\\Resources\\O.png";
+                string xImagePath = System.IO.Path.Combine(Application.StartupPath, "Resources", "X.png");
+                string oImagePath = System.IO.Path.Combine(Application.StartupPath, "Resources", "O.png");
 
                 if (!System.IO.File.Exists(xImagePath) || !System.IO.File.Exists(oImagePath))
                 {
