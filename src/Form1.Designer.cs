@@ -36,6 +36,8 @@ namespace Caro
             this.pnlBanco = new System.Windows.Forms.Panel();
             this.pctbMark = new System.Windows.Forms.PictureBox();
             this.txtbLuot = new System.Windows.Forms.TextBox();
+            this.txtbIP = new System.Windows.Forms.TextBox();
+            this.btnLAN = new System.Windows.Forms.Button();
             this.menuStrip1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pctbMark)).BeginInit();
             this.SuspendLayout();
@@ -110,11 +112,30 @@ namespace Caro
             this.txtbLuot.Size = new System.Drawing.Size(220, 24);
             this.txtbLuot.TabIndex = 3;
             // 
+            // txtbIP
+            // 
+            this.txtbIP.Location = new System.Drawing.Point(632, 196);
+            this.txtbIP.Name = "txtbIP";
+            this.txtbIP.Size = new System.Drawing.Size(140, 20);
+            this.txtbIP.TabIndex = 4;
+            // 
+            // btnLAN
+            // 
+            this.btnLAN.Location = new System.Drawing.Point(778, 194);
+            this.btnLAN.Name = "btnLAN";
+            this.btnLAN.Size = new System.Drawing.Size(74, 23);
+            this.btnLAN.TabIndex = 5;
+            this.btnLAN.Text = "LAN";
+            this.btnLAN.UseVisualStyleBackColor = true;
+            this.btnLAN.Click += new System.EventHandler(this.btnLAN_Click);
+            // 
             // Form1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(864, 499);
+            this.Controls.Add(this.btnLAN);
+            this.Controls.Add(this.txtbIP);
             this.Controls.Add(this.txtbLuot);
             this.Controls.Add(this.pctbMark);
             this.Controls.Add(this.pnlBanco);
@@ -144,5 +165,7 @@ namespace Caro
         private System.Windows.Forms.Panel pnlBanco;
         private System.Windows.Forms.PictureBox pctbMark;
         private System.Windows.Forms.TextBox txtbLuot;
+        internal System.Windows.Forms.TextBox txtbIP;
+        internal System.Windows.Forms.Button btnLAN;
     }
 }
