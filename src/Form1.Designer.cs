@@ -28,6 +28,7 @@ namespace Caro
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.mnuMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.mnuVanmoi = new System.Windows.Forms.ToolStripMenuItem();
@@ -38,6 +39,11 @@ namespace Caro
             this.txtbLuot = new System.Windows.Forms.TextBox();
             this.txtbIP = new System.Windows.Forms.TextBox();
             this.btnLAN = new System.Windows.Forms.Button();
+            this.prgbThoigian = new System.Windows.Forms.ProgressBar();
+            this.tmThoigian = new System.Windows.Forms.Timer(this.components);
+            this.txtbTinnhan = new System.Windows.Forms.TextBox();
+            this.txtbNhap = new System.Windows.Forms.TextBox();
+            this.btnGui = new System.Windows.Forms.Button();
             this.menuStrip1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pctbMark)).BeginInit();
             this.SuspendLayout();
@@ -129,11 +135,55 @@ namespace Caro
             this.btnLAN.UseVisualStyleBackColor = true;
             this.btnLAN.Click += new System.EventHandler(this.btnLAN_Click);
             // 
+            // prgbThoigian
+            // 
+            this.prgbThoigian.Location = new System.Drawing.Point(632, 160);
+            this.prgbThoigian.Maximum = 300;
+            this.prgbThoigian.Name = "prgbThoigian";
+            this.prgbThoigian.Size = new System.Drawing.Size(220, 23);
+            this.prgbThoigian.Step = 1;
+            this.prgbThoigian.TabIndex = 6;
+            // 
+            // tmThoigian
+            // 
+            this.tmThoigian.Tick += new System.EventHandler(this.tmThoigian_Tick);
+            // 
+            // txtbTinnhan
+            // 
+            this.txtbTinnhan.Location = new System.Drawing.Point(632, 226);
+            this.txtbTinnhan.Multiline = true;
+            this.txtbTinnhan.Name = "txtbTinnhan";
+            this.txtbTinnhan.ReadOnly = true;
+            this.txtbTinnhan.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.txtbTinnhan.Size = new System.Drawing.Size(220, 220);
+            this.txtbTinnhan.TabIndex = 7;
+            // 
+            // txtbNhap
+            // 
+            this.txtbNhap.Location = new System.Drawing.Point(632, 456);
+            this.txtbNhap.Name = "txtbNhap";
+            this.txtbNhap.Size = new System.Drawing.Size(150, 20);
+            this.txtbNhap.TabIndex = 8;
+            // 
+            // btnGui
+            // 
+            this.btnGui.Location = new System.Drawing.Point(788, 454);
+            this.btnGui.Name = "btnGui";
+            this.btnGui.Size = new System.Drawing.Size(64, 23);
+            this.btnGui.TabIndex = 9;
+            this.btnGui.Text = "Gửi";
+            this.btnGui.UseVisualStyleBackColor = true;
+            this.btnGui.Click += new System.EventHandler(this.btnGui_Click);
+            // 
             // Form1
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(864, 499);
+            this.Controls.Add(this.btnGui);
+            this.Controls.Add(this.txtbNhap);
+            this.Controls.Add(this.txtbTinnhan);
+            this.Controls.Add(this.prgbThoigian);
             this.Controls.Add(this.btnLAN);
             this.Controls.Add(this.txtbIP);
             this.Controls.Add(this.txtbLuot);
@@ -167,5 +217,10 @@ namespace Caro
         private System.Windows.Forms.TextBox txtbLuot;
         internal System.Windows.Forms.TextBox txtbIP;
         internal System.Windows.Forms.Button btnLAN;
+        internal System.Windows.Forms.ProgressBar prgbThoigian;
+        internal System.Windows.Forms.Timer tmThoigian;
+        internal System.Windows.Forms.TextBox txtbTinnhan;
+        internal System.Windows.Forms.TextBox txtbNhap;
+        internal System.Windows.Forms.Button btnGui;
     }
 }

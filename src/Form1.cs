@@ -37,6 +37,19 @@ namespace Caro
         {
             banco.vebanco();
             Khoabanco();
+            tmThoigian.Stop();
+            prgbThoigian.Value = 0;
+        }
+
+        private void Demlai() //có nước đi mới: đếm lại thời gian lượt
+        {
+            prgbThoigian.Value = 0;
+            tmThoigian.Start();
+        }
+
+        private void Hethoigian() //hết giờ: người đang đến lượt thua
+        {
+            Ketthuc(banco.Player[banco.Player12].Ten + " hết giờ, thua!");
         }
 
         private void Khoabanco() //trong LAN chỉ đánh được khi đến lượt mình
@@ -50,6 +63,7 @@ namespace Caro
         private void Ketthuc(string thongbao) //dừng bàn cờ và báo kết quả
         {
             pnlBanco.Enabled = false;
+            tmThoigian.Stop();
             txtbLuot.Text = thongbao;
         }
 
@@ -60,6 +74,7 @@ namespace Caro
 
         private void Banco_Playernhan(object sender, xulybanco.ButtonClick e) //gửi nước vừa đánh, chờ máy kia
         {
+            Demlai();
             if (lan)
             {
                 pnlBanco.Enabled = false;
@@ -125,6 +140,7 @@ namespace Caro
             {
                 case SocketCommand.SEND_POINT:
                     pnlBanco.Enabled = true;
+                    Demlai();
                     banco.nguoikhacnhannut(data.Point);
                     break;
                 case SocketCommand.NOTIFY:
@@ -151,6 +167,12 @@ namespace Caro
                 case SocketCommand.END_GAME:
                     Ketthuc(data.TN);
                     break;
+                case SocketCommand.TIME_OUT:
+                    Hethoigian();
+                    break;
+                case SocketCommand.CHAT_MESSAGE:
+                    Hientinnhan(data.Sender, data.TN);
+                    break;
                 case SocketCommand.QUIT:
                     lan = false;
                     sever.StopSever();
@@ -158,6 +180,40 @@ namespace Caro
                     Ketthuc("Đối thủ đã thoát");
                     break;
             }
+        }
+
+        private void tmThoigian_Tick(object sender, EventArgs e) //đếm thời gian lượt
+        {
+            prgbThoigian.PerformStep();
+            if (prgbThoigian.Value < prgbThoigian.Maximum)
+            {
+                return;
+            }
+            tmThoigian.Stop();
+            if (pnlBanco.Enabled) //lượt của mình hết giờ; trong LAN máy kia chờ TIME_OUT
+            {
+                Hethoigian();
+                if (lan)
+                {
+                    Gui(SocketCommand.TIME_OUT, "");
+                }
+            }
+        }
+
+        private void Hientinnhan(MessageSender nguoigui, string tn) //hiện tin nhắn chat
+        {
+            txtbTinnhan.AppendText(nguoigui + ": " + tn + Environment.NewLine);
+        }
+
+        private void btnGui_Click(object sender, EventArgs e) //gửi tin nhắn chat
+        {
+            MessageSender nguoigui = sever.isSever ? MessageSender.Player1 : MessageSender.Player2;
+            Hientinnhan(nguoigui, txtbNhap.Text);
+            if (lan)
+            {
+                sever.Send(new SocketData((int)SocketCommand.CHAT_MESSAGE, txtbNhap.Text, new Point(), nguoigui));
+            }
+            txtbNhap.Clear();
         }
 
         private void mnuVanmoi_Click(object sender, EventArgs e)

@@ -96,5 +96,20 @@ namespace Caro.Tests
             Assert.Equal("Player 2", banco.Luotchoi.Text);
             Assert.Equal(1, banco.UndoCount[1]);
         }
+
+        [Fact]
+        public void Thoigian_DemLaiKhiDanh_HetGioThiNguoiDenLuotThua()
+        {
+            Nhan(0, 0);
+            Assert.True(form.tmThoigian.Enabled);
+            form.prgbThoigian.Value = 100;
+            Nhan(1, 0);
+            Assert.Equal(0, form.prgbThoigian.Value);
+
+            form.prgbThoigian.Value = form.prgbThoigian.Maximum - 1;
+            Assert.True(LanTests.Cho(() => !banco.Ocaro.Enabled));
+            Assert.Equal("Player 1 hết giờ, thua!", banco.Luotchoi.Text);
+            Assert.False(form.tmThoigian.Enabled);
+        }
     }
 }

@@ -12,7 +12,7 @@ namespace Caro.Tests
     public class LanTests
     {
         // Chạy vòng thông điệp cho tới khi dieukien đúng (tối đa 5 giây)
-        private static bool Cho(Func<bool> dieukien)
+        internal static bool Cho(Func<bool> dieukien)
         {
             Stopwatch dongho = Stopwatch.StartNew();
             while (!dieukien() && dongho.ElapsedMilliseconds < 5000)
@@ -84,7 +84,7 @@ namespace Caro.Tests
         }
 
         [Fact]
-        public void HaiCuaSo_NoiLAN_NuocDiHienBenKiaVaDoiLuot()
+        public void HaiCuaSo_NoiLAN_NuocDiChatVaHetGio()
         {
             Form1[] hai = { new Form1(), new Form1() };
             foreach (Form1 form in hai)
@@ -113,6 +113,16 @@ namespace Caro.Tests
                 Assert.True(Cho(() => chu.Banco.Matrix[0][1].BackgroundImage != null));
                 Assert.Same(chu.Banco.Player[1].Mark, chu.Banco.Matrix[0][1].BackgroundImage);
                 Assert.True(chu.Banco.Ocaro.Enabled);
+
+                khach.txtbNhap.Text = "chào";
+                khach.btnGui.PerformClick();
+                Assert.True(Cho(() => chu.txtbTinnhan.Text.Contains("Player2: chào")));
+                Assert.Contains("Player2: chào", khach.txtbTinnhan.Text);
+
+                // lượt của chủ hết giờ: chủ thua, máy kia nhận TIME_OUT
+                chu.prgbThoigian.Value = chu.prgbThoigian.Maximum - 1;
+                Assert.True(Cho(() => khach.Banco.Luotchoi.Text == "Player 1 hết giờ, thua!"));
+                Assert.False(chu.Banco.Ocaro.Enabled);
             }
             finally
             {
