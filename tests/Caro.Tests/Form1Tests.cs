@@ -3,6 +3,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
+// Windows Forms của Mono không chịu được nhiều luồng giao diện cùng lúc: chạy test lần lượt
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Caro.Tests
 {
     // Các việc của cửa sổ chính trên một máy: bắt đầu, đánh, thắng, ván mới, undo
