@@ -41,6 +41,7 @@ namespace Caro
             }
             catch (SocketException)
             {
+                client?.Close();
                 return false;
             }
             catch (Exception ex)
@@ -91,6 +92,7 @@ namespace Caro
             }
             catch (SocketException ex)
             {
+                sever?.Close();
                 MessageBox.Show("Không thể tạo server: " + ex.Message);
                 return false;
             }
@@ -109,8 +111,8 @@ namespace Caro
                 if (client != null && client.Connected)
                 {
                     client.Shutdown(SocketShutdown.Both);
-                    client.Close();
                 }
+                client?.Close();
             }
             catch (Exception ex)
             {
@@ -153,11 +155,12 @@ namespace Caro
             {
                 byte[] dataBuffer = new byte[BUFFER];
                 int bytesReceived;
+                // Chờ có dữ liệu (chỉ xem trước), rồi đọc đúng một gói tin từ luồng, dù dài hơn BUFFER hay đến liền gói khác
                 if (ReceiveData(client, dataBuffer, out bytesReceived))
                 {
-                    byte[] receivedData = new byte[bytesReceived];
-                    Array.Copy(dataBuffer, receivedData, bytesReceived);
-                    return DeserializeData(receivedData);
+                    BinaryFormatter formatter = new BinaryFormatter();
+                    formatter.Binder = new SocketDataBinder();
+                    return formatter.Deserialize(new NetworkStream(client));
                 }
                 return null;
             }
@@ -198,7 +201,7 @@ namespace Caro
             {
                 if (target == null || !target.Connected)
                     return false;
-                bytesReceived = target.Receive(data);
+                bytesReceived = target.Receive(data, SocketFlags.Peek);
                 return bytesReceived > 0;
             }
             catch (SocketException ex)

@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Runtime.Serialization;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -37,10 +38,16 @@ namespace Caro.Tests
                 SocketData nhan = Assert.IsType<SocketData>(khach.Receive());
                 Assert.Equal(new Point(3, 4), nhan.Point);
 
+                // tin dài hơn BUFFER, gửi liền với một gói khác: nhận đủ cả hai
+                string dai = new string('a', 2 * Sever.BUFFER);
+                Assert.True(khach.Send(new SocketData((int)SocketCommand.CHAT_MESSAGE, dai, new Point(), MessageSender.Player2)));
                 Assert.True(khach.Send(new SocketData((int)SocketCommand.CHAT_MESSAGE, "chào", new Point(), MessageSender.Player2)));
-                nhan = Assert.IsType<SocketData>(chu.Receive());
-                Assert.Equal("chào", nhan.TN);
+                Task<object> nhanDai = Task.Run(() => chu.Receive()); // lỗi khi nhận thì hộp báo lỗi chặn luồng này
+                Assert.True(nhanDai.Wait(5000));
+                nhan = Assert.IsType<SocketData>(nhanDai.Result);
+                Assert.Equal(dai, nhan.TN);
                 Assert.Equal(MessageSender.Player2, nhan.Sender);
+                Assert.Equal("chào", Assert.IsType<SocketData>(chu.Receive()).TN);
             }
             finally
             {
