@@ -158,9 +158,7 @@ namespace Caro
                 // Chờ có dữ liệu (chỉ xem trước), rồi đọc đúng một gói tin từ luồng, dù dài hơn BUFFER hay đến liền gói khác
                 if (ReceiveData(client, dataBuffer, out bytesReceived))
                 {
-                    BinaryFormatter formatter = new BinaryFormatter();
-                    formatter.Binder = new SocketDataBinder();
-                    return formatter.Deserialize(new NetworkStream(client));
+                    return DeserializeData(new NetworkStream(client));
                 }
                 return null;
             }
@@ -225,10 +223,15 @@ namespace Caro
         public object DeserializeData(byte[] theByteArray)
         {
             MemoryStream ms = new MemoryStream(theByteArray);
+            ms.Position = 0;
+            return DeserializeData(ms);
+        }
+
+        public object DeserializeData(Stream ms)
+        {
             BinaryFormatter formatter = new BinaryFormatter();
             // Chỉ cho phép các kiểu dữ liệu của gói tin
             formatter.Binder = new SocketDataBinder();
-            ms.Position = 0;
             return formatter.Deserialize(ms);
         }
 
