@@ -165,7 +165,7 @@ namespace Caro
             {
                 return;
             }
-            MarkK(nut);
+            Mark(nut);
             playtimeline.Push(new thongtin(diemwin(nut), player12));
             player12 = player12 == 0 ? 1 : 0;
             Luot();
@@ -188,7 +188,7 @@ namespace Caro
             Button nut = matrix[diem.Y][diem.X];
             if (nut.BackgroundImage != null)
                 return;
-            MarkK(nut);
+            Mark(nut);
             playtimeline.Push(new thongtin(diem, player12));
             player12 = player12 == 0 ? 1 : 0;
             Luot();
@@ -315,7 +315,7 @@ namespace Caro
             return false;
         }
 
-        private void MarkK(Button nut)  //điểm đánh kế tiếp
+        private void Mark(Button nut)  //điểm đánh kế tiếp
         {
             if (player12 < 0 || player12 >= player.Count)
             {
