@@ -166,13 +166,13 @@ namespace Caro
                 return;
             }
             Mark(nut);
-            playtimeline.Push(new thongtin(diemwin(nut), player12));
+            playtimeline.Push(new thongtin(diemnut(nut), player12));
             player12 = player12 == 0 ? 1 : 0;
             Luot();
             playernhan?.Invoke
             (
                 this,
-                new ButtonClick(diemwin(nut))
+                new ButtonClick(diemnut(nut))
             );
             if (ketthuc(nut))
                 End();
@@ -206,7 +206,7 @@ namespace Caro
             return ketthuchangngang(nut) || ketthuchangdoc(nut) || ketthuccheo(nut) || ketthuccheo2(nut);
         }
 
-        private Point diemwin(Button nut)  //tìm nút win
+        private Point diemnut(Button nut)  //tọa độ (cột, hàng) của nút
         {
             int row = Convert.ToInt32(nut.Tag);
             int col = matrix[row].IndexOf(nut);
@@ -215,7 +215,7 @@ namespace Caro
 
         private bool ketthuchangngang(Button nut) //xử lý thắng hàng ngang
         {
-            Point point = diemwin(nut);
+            Point point = diemnut(nut);
             int sonuttieptheoben = 0;
             for (int i = point.X - 1; i >= 0; i--)
             {
@@ -240,7 +240,7 @@ namespace Caro
         }
         private bool ketthuchangdoc(Button nut) //xử lý thắng hàng dọc
         {
-            Point point = diemwin(nut);
+            Point point = diemnut(nut);
             int sonuttieptrenben = 0;
             for (int i = point.Y - 1; i >= 0; i--)
             {
@@ -265,7 +265,7 @@ namespace Caro
 
         private bool ketthuccheo(Button nut) //xử lý thắng hàng chéo trái
         {
-            Point point = diemwin(nut);
+            Point point = diemnut(nut);
             int sonuttieptraichen = 0;
             for (int i = 1; point.X - i >= 0 && point.Y - i >= 0; i++)
             {
@@ -291,7 +291,7 @@ namespace Caro
 
         private bool ketthuccheo2(Button nut)//xử lý thằng hàng chéo phải
         {
-            Point point = diemwin(nut);
+            Point point = diemnut(nut);
             int sonuttieptraichen = 0;
             for (int i = 1; point.X + i < ovuong.dorong && point.Y - i >= 0; i++)
             {
