@@ -216,23 +216,23 @@ namespace Caro
         private bool ketthuchangngang(Button nut) //xử lý thắng hàng ngang
         {
             Point point = diemnut(nut);
-            int sonuttieptheoben = 0;
+            int sonutbentrai = 0;
             for (int i = point.X - 1; i >= 0; i--)
             {
                 if (matrix[point.Y][i].BackgroundImage != nut.BackgroundImage)
                     break;
-                sonuttieptheoben++;
+                sonutbentrai++;
             }
 
-            int sonuttieptheoduoi = 0;
+            int sonutbenphai = 0;
             for (int i = point.X + 1; i < ovuong.dorong; i++)
             {
                 if (matrix[point.Y][i].BackgroundImage != nut.BackgroundImage)
                     break;
-                sonuttieptheoduoi++;
+                sonutbenphai++;
             }
 
-            if(sonuttieptheoben + 1 + sonuttieptheoduoi >= 5)
+            if(sonutbentrai + 1 + sonutbenphai >= 5)
             {
                 return true;
             }
@@ -241,22 +241,22 @@ namespace Caro
         private bool ketthuchangdoc(Button nut) //xử lý thắng hàng dọc
         {
             Point point = diemnut(nut);
-            int sonuttieptrenben = 0;
+            int sonutphiatren = 0;
             for (int i = point.Y - 1; i >= 0; i--)
             {
                 if (matrix[i][point.X].BackgroundImage != nut.BackgroundImage)
                     break;
-                sonuttieptrenben++;
+                sonutphiatren++;
             }
-            int sonuttieptrenduoi = 0;
+            int sonutphiaduoi = 0;
             for (int i = point.Y + 1; i < ovuong.dodai; i++)
             {
                 if (matrix[i][point.X].BackgroundImage != nut.BackgroundImage)
                     break;
-                sonuttieptrenduoi++;
+                sonutphiaduoi++;
             }
 
-            if (sonuttieptrenben + 1 + sonuttieptrenduoi >= 5)
+            if (sonutphiatren + 1 + sonutphiaduoi >= 5)
             {
                 return true;
             }
@@ -266,23 +266,23 @@ namespace Caro
         private bool ketthuccheo(Button nut) //xử lý thắng hàng chéo trái
         {
             Point point = diemnut(nut);
-            int sonuttieptraichen = 0;
+            int sonutphiatren = 0;
             for (int i = 1; point.X - i >= 0 && point.Y - i >= 0; i++)
             {
                 if (matrix[point.Y - i][point.X - i].BackgroundImage != nut.BackgroundImage)
                     break;
-                sonuttieptraichen++;
+                sonutphiatren++;
             }
 
-            int sonuttieptraiduoi = 0;
+            int sonutphiaduoi = 0;
             for (int i = 1; point.X + i < ovuong.dorong && point.Y + i < ovuong.dodai; i++)
             {
                 if (matrix[point.Y + i][point.X + i].BackgroundImage != nut.BackgroundImage)
                     break;
-                sonuttieptraiduoi++;
+                sonutphiaduoi++;
             }
 
-            if (sonuttieptraichen + 1 + sonuttieptraiduoi >= 5)
+            if (sonutphiatren + 1 + sonutphiaduoi >= 5)
             {
                 return true;
             }
@@ -292,23 +292,23 @@ namespace Caro
         private bool ketthuccheo2(Button nut)//xử lý thằng hàng chéo phải
         {
             Point point = diemnut(nut);
-            int sonuttieptraichen = 0;
+            int sonutphiatren = 0;
             for (int i = 1; point.X + i < ovuong.dorong && point.Y - i >= 0; i++)
             {
                 if (matrix[point.Y - i][point.X + i].BackgroundImage != nut.BackgroundImage)
                     break;
-                sonuttieptraichen++;
+                sonutphiatren++;
             }
 
-            int sonuttieptraiduoi = 0;
+            int sonutphiaduoi = 0;
             for (int i = 1; point.X - i >= 0 && point.Y + i < ovuong.dodai; i++)
             {
                 if (matrix[point.Y + i][point.X - i].BackgroundImage != nut.BackgroundImage)
                     break;
-                sonuttieptraiduoi++;
+                sonutphiaduoi++;
             }
 
-            if (sonuttieptraichen + 1 + sonuttieptraiduoi >= 5)
+            if (sonutphiatren + 1 + sonutphiaduoi >= 5)
             {
                 return true;
             }
