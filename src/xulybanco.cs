@@ -21,10 +21,10 @@ namespace Caro
         public List<Player> Player { get => player; set => player = value; }
         public int Player12 { get => player12; set => player12 = value; }
 
-        private TextBox ten;
+        private TextBox luotchoi;
         private PictureBox mark;
 
-        public TextBox Luotchoi { get => ten; set => ten = value; }
+        public TextBox Luotchoi { get => luotchoi; set => luotchoi = value; }
         public PictureBox PlayerMark { get => mark; set => mark = value; }
 
         private List<List<Button>> matrix;
@@ -66,10 +66,10 @@ namespace Caro
             }
         }
          
-        public xulybanco(Panel ocaro, TextBox ten, PictureBox mark) //hàm nhất 3 tham số
+        public xulybanco(Panel ocaro, TextBox luotchoi, PictureBox mark) //hàm nhận 3 tham số
         {
             this.ocaro = ocaro;
-            this.ten = ten;
+            this.luotchoi = luotchoi;
             this.mark = mark;
             player = new List<Player>();
             try
