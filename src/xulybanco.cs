@@ -289,7 +289,7 @@ namespace Caro
             return false;
         }
 
-        private bool ketthuccheo2(Button nut)//xử lý thằng hàng chéo phải
+        private bool ketthuccheo2(Button nut)//xử lý thắng hàng chéo phải
         {
             Point point = diemnut(nut);
             int sonutphiatren = 0;
